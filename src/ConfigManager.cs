@@ -241,7 +241,8 @@ public class ConfigManager : MonoBehaviour
                         // together with it.
                         dlg1.Close();
                         dlg2.Close();
-                    }
+                    },
+                    null
                     );
             },
             () =>

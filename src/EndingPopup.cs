@@ -119,7 +119,7 @@ public class EndingPopup : MonoBehaviour
 
                 if (endingText[i] != '\n')
                 {
-                    SingletonMonoBehaviour<SoundManager>.Instance.SE_Play(eSoundSeKind.SeEndingText);
+                    SingletonMonoBehaviour<SoundManager>.Instance.SE_Play(eSoundSeKind.SeEndingText, false);
                 }
                 yield return null;
                 _endingTextScrl.verticalNormalizedPosition = 0f;
@@ -136,7 +136,7 @@ public class EndingPopup : MonoBehaviour
         // began.
         if (!isProlouge)
         {
-            SingletonMonoBehaviour<SoundManager>.Instance.SE_Play(eSoundSeKind.SeDon);
+            SingletonMonoBehaviour<SoundManager>.Instance.SE_Play(eSoundSeKind.SeDon, false);
             _endingTitleTxt.gameObject.SetActive(true);
             yield return _endingTextWait;
         }

@@ -292,11 +292,11 @@ public class MainGameManager : MonoBehaviour
             list[9] = false;    // Lose_Slime
         }
         // 【外見変化】状態9以降が可能
-        if(_currentMorphStatus.status_2 != GameDefine.eStatus_2.Human) {
+        if(_currentMorphStatus.status_2 != GameDefine.eStatus_2.None) {
             list[10] = false;   // Lose_Shapeshift
         }
         // 【心境変化】状態11以降が可能
-        if(_currentMorphStatus.status_3 != GameDefine.eStatus_3.NoChange) {
+        if(_currentMorphStatus.status_3 != GameDefine.eStatus_3.None) {
             list[11] = false;   // Lose_MindChange
             list[12] = false;   // Lose_PersonalityLess
         }
