@@ -294,9 +294,8 @@ public class ConfigManager : MonoBehaviour
             }
             else
             {
-                // This assigns the shared default list itself, so later toggle edits write into
-                // GameDefine.ENDINGCONFIG_DEFALUTLIST.
-                _isLostEnableList = GameDefine.ENDINGCONFIG_DEFALUTLIST;
+                // A copy, so toggle edits never change GameDefine.ENDINGCONFIG_DEFALUTLIST.
+                _isLostEnableList = new List<bool>(GameDefine.ENDINGCONFIG_DEFALUTLIST);
             }
 
             _isSettingToggles = false;

@@ -1,5 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using BrimeLin;
 using UnityEngine.UI;
@@ -34,6 +36,8 @@ public class EndingPopup : MonoBehaviour
     private System.Action _onPushOKButton;
     private bool _isPushButton;
     private WaitForSeconds _endingTextWait = new WaitForSeconds(0.08f);
+    // <wait=X> pauses X seconds; shake tags are dropped, since a plain Text cannot shake.
+    private static readonly Regex _textTagRegex = new Regex(@"<wait=([0-9.]+)>|</?shake[^>]*>");
     // Start is called before the first frame update
     void Start()
     {
@@ -102,13 +106,24 @@ public class EndingPopup : MonoBehaviour
             _prolougeTitleTxt.gameObject.SetActive(true);
         }
 
-        // A '*' adds no text but still costs one wait, acting as a pause mark; skip stops the loop
-        // at the next character.
+        // A '*' adds no text but still costs one wait, acting as a pause mark, and a <wait=X> tag
+        // pauses X seconds; skip stops the loop at the next character.
         for (int i = 0; i < endingText.Length; ++i)
         {
             if (isEndingSkip)
             {
                 break;
+            }
+
+            var tag = _textTagRegex.Match(endingText, i);
+            if (tag.Success && tag.Index == i)
+            {
+                i += tag.Length - 1;
+                if (tag.Groups[1].Success)
+                {
+                    yield return new WaitForSeconds(float.Parse(tag.Groups[1].Value, CultureInfo.InvariantCulture));
+                }
+                continue;
             }
 
             // Each visible character waits a frame before scrolling, so the layout can grow and
@@ -128,7 +143,7 @@ public class EndingPopup : MonoBehaviour
         }
 
         // タグを消す
-        _endingTextTxt.text = endingText.Replace("*","");
+        _endingTextTxt.text = _textTagRegex.Replace(endingText.Replace("*",""), "");
 
         yield return new WaitForSeconds(1.0f);
 

@@ -23,8 +23,8 @@ public static class GameDefine
         Lose_LostMoney_200,
         Lose_LostMoney_ALL,
         /// <summary>
-        /// The Lose_Dog..Lose_Slime order matches eStatus_1 Dog..Slime and eLostKind. Keep these
-        /// three lists in the same order.
+        /// The Lose_Dog..Lose_Slime order matches eLostKind, whose order the lottery tables and the
+        /// outcome config follow. Keep these two lists in the same order.
         /// </summary>
         Lose_Dog,
         Lose_Cat,
@@ -67,8 +67,8 @@ public static class GameDefine
     public enum eStatus_1
     {
         Human,
-        Dog,
         Cat,
+        Dog,
         Fox,
         Bunny,
         Frog,

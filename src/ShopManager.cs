@@ -54,9 +54,8 @@ public class ShopManager : MonoBehaviour
 		}
 		else
 		{
-			// Purchases write into this list, so when it is the shared default list they change
-			// that default as well.
-			_isLostEnableList = GameDefine.ENDINGCONFIG_DEFALUTLIST;
+			// A copy, so purchases never change the shared default list.
+			_isLostEnableList = new List<bool>(GameDefine.ENDINGCONFIG_DEFALUTLIST);
 		}
 
 		// アイテム画面の初期化
