@@ -1,3 +1,4 @@
+// Part of the stand-in for Unity's player (the host), written for this project.
 // The prefabs the game loads or holds, built in code.
 using BrimeLin;
 using UnityEngine;

@@ -1,3 +1,4 @@
+// Part of the stand-in for Unity's player (the host), written for this project.
 // The start: dotnet run --project player -- [prefs-file]
 using System;
 using System.IO;
@@ -18,7 +19,7 @@ namespace Player
                 Console.WriteLine("> " + line.Trim());
                 var problem = Session.Run(line);
                 if (problem != null) Console.WriteLine(problem);
-                else Console.Write(Session.Screen());
+                Console.Write(Session.Screen());
             }
             PlayerPrefs.Save();
         }

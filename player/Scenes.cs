@@ -1,3 +1,4 @@
+// Part of the stand-in for Unity's player (the host), written for this project.
 // The scenes the game loads, built in code: objects, serialized fields, starting states and the
 // handler each button, toggle and slider calls.
 using System;

@@ -1,3 +1,4 @@
+// Part of the stand-in for Unity's player (the host), written for this project.
 // The host's part for a person: starts the game, takes typed commands and prints the screen as text.
 using System;
 using System.Globalization;

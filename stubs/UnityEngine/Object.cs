@@ -126,11 +126,7 @@ namespace UnityEngine
         public Vector3 localScale = Vector3.one;
         public Quaternion localRotation = Quaternion.identity;
 
-        public Transform parent
-        {
-            get => _parent;
-            set => SetParent(value);
-        }
+        public Transform parent => _parent;
 
         public void SetParent(Transform newParent)
         {

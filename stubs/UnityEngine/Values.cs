@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine, written for this project: values, maths, time, logging and attributes.
 using System;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -13,8 +12,6 @@ namespace UnityEngine
         public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
         public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
         public static Vector3 operator *(float d, Vector3 a) => new Vector3(a.x * d, a.y * d, a.z * d);
-        public static Vector3 operator *(Vector3 a, float d) => d * a;
-        public override string ToString() => $"({x:0.##}, {y:0.##}, {z:0.##})";
     }
 
     public struct Quaternion
@@ -181,8 +178,7 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Field)]
     public sealed class HeaderAttribute : PropertyAttribute
     {
-        public readonly string header;
-        public HeaderAttribute(string header) { this.header = header; }
+        public HeaderAttribute(string header) { }
     }
 
     [AttributeUsage(AttributeTargets.Class)]
