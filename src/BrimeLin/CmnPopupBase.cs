@@ -63,12 +63,13 @@ namespace BrimeLin
         private void Awake()
         {
             // アニメーションセット
-            _openAnimation = _frameObj.GetComponents<MyTweenScale>()[0];
+            var animations = _frameObj.GetComponents<MyTweenScale>();
+            _openAnimation = animations.Length > 0 ? animations[0] : null;
             if (_openAnimation != null)
             {
                 _openAnimation.OnFinished.AddListener(OnOpened);
             }
-            _closeAnimation = _frameObj.GetComponents<MyTweenScale>()[1];
+            _closeAnimation = animations.Length > 1 ? animations[1] : null;
             if (_closeAnimation != null)
             {
                 _closeAnimation.OnFinished.AddListener(OnClosed);

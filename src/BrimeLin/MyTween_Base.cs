@@ -104,15 +104,14 @@ namespace BrimeLin
 		/// </summary>
 		public void Play()
 		{
-			// A new tween is only made when none exists. Otherwise the existing one is started
-			// again, even if it is already running.
+			// A new tween is only made and started when none exists. Otherwise the running one
+			// carries on.
 			if (_crTween == null)
 			{
 				_crPlayTween = null;
 				_crTween = CrTween(false);
+				StartCoroutine(_crTween);
 			}
-
-			StartCoroutine(_crTween);
 		}
 
 
@@ -126,9 +125,8 @@ namespace BrimeLin
 			{
 				_crPlayTween = null;
 				_crTween = CrTween(true);
+				StartCoroutine(_crTween);
 			}
-
-			StartCoroutine(_crTween);
 		}
 
 

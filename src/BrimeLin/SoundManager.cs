@@ -65,7 +65,10 @@ namespace BrimeLin
 
             [SerializeField, ReadOnly]
             private bool _isPause;
-            public bool IsPause { get { return _isPause; } }
+            public bool IsPause { get { return _isPause || _isDelay; } }
+
+            [SerializeField, ReadOnly]
+            private bool _isDelay;
 
             /// <summary>
             /// A fade is active while the target volume is zero or more; -1 means no fade.
@@ -135,6 +138,7 @@ namespace BrimeLin
                 _stopOnFinish = false;
                 _toVolume = -1.0f;
                 _isPause = false;
+                _isDelay = false;
             }
 
             public void Play(eSoundBgmKind bgm, AudioClip clip, bool loop, float volume, float delay = 0.0f)
@@ -171,8 +175,9 @@ namespace BrimeLin
                 }
 
                 // Counts as paused during the delay. The source is not playing yet, and without
-                // this flag Update would see it as finished and stop it.
-                _isPause = true;
+                // this flag Update would see it as finished and stop it. A Pause in the delay
+                // keeps its own flag, so the end of the delay does not clear it.
+                _isDelay = true;
                 // The coroutine runs on the manager, not the channel, because the channel is a
                 // plain serializable class with no MonoBehaviour.
                 Instance.StartCoroutine(CrDelayResume(delay));
@@ -182,7 +187,7 @@ namespace BrimeLin
             private System.Collections.IEnumerator CrDelayResume(float delay)
             {
                 yield return new WaitForSeconds(delay);
-                _isPause = false;
+                _isDelay = false;
             }
 
             private void SetClip(AudioClip clip, bool loop, float volume)
@@ -280,9 +285,9 @@ namespace BrimeLin
 
         private void MakeChannels()
         {
-            // The lists are only built when null, so channels that already exist are kept and no
-            // extra AudioSources are added.
-            if (_bgmChannelList == null)
+            // The lists are only built when null or empty (as the engine deserializes them), so
+            // channels that already exist are kept and no extra AudioSources are added.
+            if (_bgmChannelList == null || _bgmChannelList.Count == 0)
             {
                 _bgmChannelList = new List<AudioChannel>();
 
@@ -295,7 +300,7 @@ namespace BrimeLin
                 }
             }
 
-            if (_seChannelList == null)
+            if (_seChannelList == null || _seChannelList.Count == 0)
             {
                 _seChannelList = new List<AudioChannel>();
 
@@ -308,7 +313,7 @@ namespace BrimeLin
                 }
             }
 
-            if (_voiceChannelList == null)
+            if (_voiceChannelList == null || _voiceChannelList.Count == 0)
             {
                 _voiceChannelList = new List<AudioChannel>();
 
@@ -464,12 +469,12 @@ namespace BrimeLin
 
         public void BGM_Pause()
         {
-            _currentBgmChannel.Pause();
+            _currentBgmChannel?.Pause();
         }
 
         public void BGM_Resume()
         {
-            _currentBgmChannel.Resume();
+            _currentBgmChannel?.Resume();
         }
 
         /// <summary>
@@ -479,17 +484,23 @@ namespace BrimeLin
         public void BGM_Fade(float value)
         {
             _volumeBGM = value;
-            _currentBgmChannel.SetFade(_currentBgmChannel.Volume, _volumeMaster * _volumeBGM, false);
+            _currentBgmChannel?.SetFade(_currentBgmChannel.Volume, _volumeMaster * _volumeBGM, false);
         }
 
         public void BGM_Mute()
         {
-            _currentBgmChannel.SetMute(true);
+            foreach (var channel in _bgmChannelList)
+            {
+                channel.SetMute(true);
+            }
         }
 
         public void BGM_UnMute()
         {
-            _currentBgmChannel.SetMute(false);
+            foreach (var channel in _bgmChannelList)
+            {
+                channel.SetMute(false);
+            }
         }
 
         public AudioClip BGM_Load(eSoundBgmKind bgm)

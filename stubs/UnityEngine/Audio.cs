@@ -40,7 +40,8 @@ namespace UnityEngine
         {
             if (!_paused) return;
             _paused = false;
-            _startTime += Time.time - _pausedAt;
+            // Only the time paused after the start holds the clip back; a delay runs on the audio clock.
+            _startTime += System.Math.Max(0f, Time.time - System.Math.Max(_pausedAt, _startTime));
         }
 
         // Playing from the start time for the clip's length, or without end when looping.

@@ -201,6 +201,12 @@ namespace UnityEngine
         internal static void ComponentAdded(Component c)
         {
             var go = c.gameObject;
+            // As the engine's serializer leaves them, a script's serialized lists and arrays start empty, not null.
+            for (var t = c.GetType(); c is MonoBehaviour && t != typeof(MonoBehaviour); t = t.BaseType)
+                foreach (var f in t.GetFields(AllInstance))
+                    if ((f.IsPublic || f.IsDefined(typeof(SerializeField))) && f.GetValue(c) == null
+                        && (f.FieldType.IsArray || f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>)))
+                        f.SetValue(c, f.FieldType.IsArray ? Array.CreateInstance(f.FieldType.GetElementType(), 0) : Activator.CreateInstance(f.FieldType));
             if (c is MonoBehaviour mb && _building == 0 && !go._prefab && go.activeInHierarchy) Awake(mb);
         }
 

@@ -53,6 +53,32 @@ namespace Game.Tests
             Assert.Equal(1, pushed);
         }
 
+        class FramePopup : CmnPopupBase
+        {
+            public GameObject Frame { set { _frameObj = value; } }
+        }
+
+        [Fact]
+        public void PopupsWithOneTweenOrNoneOpenAndClose()
+        {
+            foreach (int tweens in new[] { 0, 1 })
+            {
+                var prefab = Host.NewPrefab("Popup");
+                var frame = new GameObject("Frame");
+                frame.transform.SetParent(prefab.transform);
+                for (int i = 0; i < tweens; i++) frame.AddComponent<MyTweenScale>().OnFinished = new UnityEvent();
+                prefab.AddComponent<FramePopup>().Frame = frame;
+                var popup = Object.Instantiate(prefab, null).GetComponent<FramePopup>();
+                popup.Open();
+                Wait(1.1f);
+                Assert.True(popup.IsInteract());
+                popup.Close();
+                Wait(0.1f);
+                Assert.True(popup == null);
+            }
+            Assert.DoesNotContain("[Error]", Log);
+        }
+
         [Fact]
         public void BgmSwitchesAndKeepsTheCurrentTrack()
         {
@@ -80,9 +106,33 @@ namespace Game.Tests
             Assert.Equal(1f, bgm[0].volume, 2);
 
             Sound.BGM_Stop();
+            Sound.BGM_Play(eSoundBgmKind.MainBgm01, true, SoundManager.eBgmSwitchType.Fade);
+            Sound.BGM_Pause();
+            Wait(2.5f);
+            Sound.BGM_Resume();
+            Wait(0.1f);
+            Assert.True(bgm[0].isPlaying);
+
+            Sound.BGM_Stop();
             Sound.BGM_Play(eSoundBgmKind.MainBgm01, true, SoundManager.eBgmSwitchType.Stop);
             Assert.True(bgm[0].isPlaying);
             Assert.False(bgm[1].isPlaying);
+        }
+
+        [Fact]
+        public void BgmCallsAndMuteAllWorkBeforeAnyMusicAndHoldForIt()
+        {
+            Host.Reset();
+            Sound.BGM_Pause();
+            Sound.BGM_Resume();
+            Sound.BGM_Fade(0.5f);
+            SoundManager.Sound_MuteMaster();
+            var sources = Sound.gameObject.GetComponents<AudioSource>();
+            Assert.All(sources, s => Assert.True(s.mute));
+            Sound.BGM_Play(eSoundBgmKind.MainBgm01, true, SoundManager.eBgmSwitchType.CrossFade);
+            Assert.All(sources, s => Assert.True(s.mute));
+            SoundManager.Sound_UnMuteMaster();
+            Assert.All(sources, s => Assert.False(s.mute));
         }
 
         [Fact]
@@ -126,13 +176,23 @@ namespace Game.Tests
             Assert.Equal(0f, tween.transform.localScale.x);
             Assert.Equal(2, finished);
 
+            tween.Play();
+            Wait(0.5f);
+            tween.Play();
+            Wait(0.3f);
+            Assert.True(tween.IsPlay);
+            Assert.Equal(2, finished);
+            Wait(0.3f);
+            Assert.Equal(3, finished);
+            Assert.Equal(2f, tween.transform.localScale.x);
+
             foreach (var loop in new[] { MyTween_Base.eLoopType.Loop, MyTween_Base.eLoopType.Pingpong })
             {
                 tween.LoopType = loop;
                 tween.Play();
                 Wait(3.5f);
                 Assert.True(tween.IsPlay);
-                Assert.Equal(2, finished);
+                Assert.Equal(3, finished);
                 tween.Stop();
             }
         }
