@@ -508,7 +508,6 @@ public class ConfigManager : MonoBehaviour
             }
             else
             {
-                SingletonMonoBehaviour<GameManager>.Instance.PlayCommonSe_Cancel();
                 SceneManager.LoadScene("Title");
             }
         }

@@ -32,7 +32,7 @@ public class LibraryItem : MonoBehaviour
         }
         else
         {
-            _isOpened = SingletonMonoBehaviour<UserDataManager>.Instance.myUserData.OpenEndings.ContainsKey(_endingData.EndingId);
+            _isOpened = SingletonMonoBehaviour<UserDataManager>.Instance.myUserData.OpenEndings.TryGetValue(_endingData.EndingId, out bool isOpen) && isOpen;
         }
 
         if (_isOpened)

@@ -745,8 +745,10 @@ public class MainGameManager : MonoBehaviour
     /// </summary>
     public void OnPushItemUseOKButton_1()
     {
-        // The count is a local copy loaded in Init and is not written back to user data here.
+        // The count is a local copy loaded in Init; user data takes the new count and is saved
+        // with the game-over sequence.
         _itemNum_DoubleUp--;
+        SingletonMonoBehaviour<UserDataManager>.Instance.myUserData.Items[mItemData.eItemKind.DoubleUp] = _itemNum_DoubleUp;
 
         // back is the gain of this spin. Adding it again doubles the win. For example, 300 current
         // and 500 next gives back 200 and next 700. The text shows back * 2, which is the total
@@ -770,6 +772,7 @@ public class MainGameManager : MonoBehaviour
     public void OnPushItemUseOKButton_2()
     {
         _itemNum_LostCancel--;
+        SingletonMonoBehaviour<UserDataManager>.Instance.myUserData.Items[mItemData.eItemKind.CancelLost] = _itemNum_LostCancel;
 
         // Undo is checked in order: morph first, then money, then game over. A hit that changed
         // the morph state restores only that.
