@@ -15,12 +15,12 @@ public class ConfigManager : MonoBehaviour
     /// Set by slider changes in Normal mode; decides whether Cancel asks before leaving unsaved
     /// volumes.
     /// </summary>
-    private bool _isChangeSettingsA;
+    private bool _isChangeNormalSettings;
     /// <summary>
     /// Set by roulette toggle edits; cleared on every mode change, so each Roulette visit starts
     /// unchanged.
     /// </summary>
-    private bool _isChangeSettingsB;
+    private bool _isChangeRouletteSettings;
 
 
     [Header("音量")]
@@ -100,7 +100,7 @@ public class ConfigManager : MonoBehaviour
 
         _bgmVolumeValueSlider.value = _bgmVolume;
         _bgmVolumeValueTxt.text = _bgmVolume.ToString("P0");
-        _isChangeSettingsA = false;
+        _isChangeNormalSettings = false;
 
         _currentMode = eMode.Normal;
 
@@ -190,7 +190,7 @@ public class ConfigManager : MonoBehaviour
         _bgmVolume = _bgmVolumeValueSlider.value;
         SingletonMonoBehaviour<SoundManager>.Instance.Volume_Set(SoundManager.eSoundCategory.Bgm, _bgmVolume);
         _bgmVolumeValueTxt.text = _bgmVolume.ToString("P0");
-        _isChangeSettingsA = true;
+        _isChangeNormalSettings = true;
     }
 
     public void OnChangeSESlider()
@@ -198,7 +198,7 @@ public class ConfigManager : MonoBehaviour
         _seVolume = _seVolumeValueSlider.value;
         SingletonMonoBehaviour<SoundManager>.Instance.Volume_Set(SoundManager.eSoundCategory.Se, _seVolume);
         _seVolumeValueTxt.text = _seVolume.ToString("P0");
-        _isChangeSettingsA = true;
+        _isChangeNormalSettings = true;
 
     }
 
@@ -270,7 +270,7 @@ public class ConfigManager : MonoBehaviour
 
         _currentMode = mode;
 
-        _isChangeSettingsB = false;
+        _isChangeRouletteSettings = false;
 
         if(_currentMode == eMode.Normal)
         {
@@ -367,7 +367,7 @@ public class ConfigManager : MonoBehaviour
                 break;
         }
 
-        _isChangeSettingsB = true;
+        _isChangeRouletteSettings = true;
 
     }
 
@@ -403,7 +403,7 @@ public class ConfigManager : MonoBehaviour
         }
         _isSettingToggles = true;
 
-        _isChangeSettingsB = true;
+        _isChangeRouletteSettings = true;
     }
 
     public void OnPushRouletteAllDisnable()
@@ -420,7 +420,7 @@ public class ConfigManager : MonoBehaviour
             _isLostEnableList[i] = false;
         }
         _isSettingToggles = true;
-        _isChangeSettingsB = true;
+        _isChangeRouletteSettings = true;
     }
 
 
@@ -483,7 +483,7 @@ public class ConfigManager : MonoBehaviour
         SingletonMonoBehaviour<GameManager>.Instance.PlayCommonSe_Cancel();
         if (_currentMode == eMode.Normal)
         {
-            if (_isChangeSettingsA)
+            if (_isChangeNormalSettings)
             {
                 CommonDialogPopup dlg = null;
 
@@ -513,7 +513,7 @@ public class ConfigManager : MonoBehaviour
         }
         else
         {
-            if (_isChangeSettingsB)
+            if (_isChangeRouletteSettings)
             {
                 CommonDialogPopup dlg = null;
 

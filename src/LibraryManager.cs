@@ -35,18 +35,18 @@ public class LibraryManager : MonoBehaviour
         // Any nonzero OpenLibrary count marks every ending as viewable, subject to the secret
         // tiers below.
         _isAllOpen = SingletonMonoBehaviour<UserDataManager>.Instance.myUserData.Items[mItemData.eItemKind.OpenLibrary] != 0;
-        int itemRoom = SingletonMonoBehaviour<UserDataManager>.Instance.myUserData.Items[mItemData.eItemKind.SecretOpen];
+        int secretlv = SingletonMonoBehaviour<UserDataManager>.Instance.myUserData.Items[mItemData.eItemKind.SecretOpen];
         // SecretOpen count unlocks tiers cumulatively: 1 opens tier 1, 2 opens tiers 1-2, 3 opens
         // all three.
-        if(itemRoom >= 1)
+        if(secretlv >= 1)
         {
             _secret1 = true;
         }
-        if(itemRoom >= 2)
+        if(secretlv >= 2)
         {
             _secret2 = true;
         }
-        if(itemRoom >= 3)
+        if(secretlv >= 3)
         {
             _secret3 = true;
         }

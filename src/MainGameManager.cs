@@ -139,9 +139,9 @@ public class MainGameManager : MonoBehaviour
         // enabled.
         _isHitEnable = PlayerPrefs.GetInt(GameDefine.PREFKEY_CONFIG_HIT, 1) != 0;
 
-        var lostJson = PlayerPrefs.GetString(GameDefine.PREFKEY_CONFIG_LOST, null);
-        if(!string.IsNullOrEmpty(lostJson)) {
-            _isLostEnableList = ConfigManager.DeserializeLostList(lostJson);
+        var lostStr = PlayerPrefs.GetString(GameDefine.PREFKEY_CONFIG_LOST, null);
+        if(!string.IsNullOrEmpty(lostStr)) {
+            _isLostEnableList = ConfigManager.DeserializeLostList(lostStr);
         } else {
             // With no saved config, every lose kind follows the default list.
             _isLostEnableList = GameDefine.ENDINGCONFIG_DEFALUTLIST;
@@ -186,9 +186,9 @@ public class MainGameManager : MonoBehaviour
         }
 
         // 当たり面
-        var winLevel = _isHitEnable ? level.WinNum : 0;
+        var winNum = _isHitEnable ? level.WinNum : 0;
         var winList = GameDefine.WinPartsLotTableArray[_currentWinLevel].ToList();
-        for(int i=0; i<winLevel; i++) {
+        for(int i=0; i<winNum; i++) {
             _currentPartsDataArray[i] = GameDefine.WinPartsDataArray[Utility.LotProbList(winList)];
         }
 
@@ -207,7 +207,7 @@ public class MainGameManager : MonoBehaviour
             // lottery always has a part to pick.
             loseList[13] = 100;
         }
-        for(int i=winLevel; i<size; i++) {
+        for(int i=winNum; i<size; i++) {
             _currentPartsDataArray[i] = GameDefine.LosePartsDataArray[Utility.LotProbList(loseList)];
         }
 

@@ -46,11 +46,11 @@ public class ShopManager : MonoBehaviour
 		_hasMoneyNum.text = _itemBuyPopupHasMoneyNum.text = "所持金:" + _hasMoney.ToString();
 
 		// じゃんけんイベント開放確認
-		string configJson = PlayerPrefs.GetString(GameDefine.PREFKEY_CONFIG_LOST);
-		if (!string.IsNullOrEmpty(configJson))
+		string configStr = PlayerPrefs.GetString(GameDefine.PREFKEY_CONFIG_LOST);
+		if (!string.IsNullOrEmpty(configStr))
 		{
 			// コンフィグデータ取得
-			_isLostEnableList = ConfigManager.DeserializeLostList(configJson);
+			_isLostEnableList = ConfigManager.DeserializeLostList(configStr);
 		}
 		else
 		{

@@ -663,8 +663,8 @@ namespace BrimeLin
                     break;
 
                 case eSoundCategory.Voice:
-                    var passList = _voiceChannelList.FindAll(x => { return (x.VoiceType != eSoundVoiceKind.Invalid); });
-                    foreach (var channel in passList)
+                    var voiceList = _voiceChannelList.FindAll(x => { return (x.VoiceType != eSoundVoiceKind.Invalid); });
+                    foreach (var channel in voiceList)
                     {
                         channel.StopChannel();
                     }
