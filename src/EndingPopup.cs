@@ -94,7 +94,7 @@ public class EndingPopup : MonoBehaviour
         string endingText = endingData.Text;
         _endingChara.sprite = Resources.Load<Sprite>(endingData.ImageName);
 
-        bool isProlouge = (endingData.EndingId == 999);
+        bool isProlouge = (endingData.EndingId == EndingDataManager.PROLOUGE_ID);
 
         _endingPopupBgTw.Play();
         // Text starts 0.2 seconds after the background fade finishes.

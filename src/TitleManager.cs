@@ -86,9 +86,9 @@ public class TitleManager : MonoBehaviour
 
         // Ending id 999 is the prologue; its absence from OpenEndings means this is the first
         // start, so it is shown once.
-        if (!SingletonMonoBehaviour<UserDataManager>.Instance.myUserData.OpenEndings.ContainsKey(999))
+        if (!SingletonMonoBehaviour<UserDataManager>.Instance.myUserData.OpenEndings.ContainsKey(EndingDataManager.PROLOUGE_ID))
         {
-            SingletonMonoBehaviour<UserDataManager>.Instance.myUserData.OpenEndings.Add(999, true);
+            SingletonMonoBehaviour<UserDataManager>.Instance.myUserData.OpenEndings.Add(EndingDataManager.PROLOUGE_ID, true);
             // Saved before the popup opens, so quitting mid-prologue still marks it as seen and it
             // will not show again.
             SingletonMonoBehaviour<UserDataManager>.Instance.SaveUserData();
@@ -97,7 +97,7 @@ public class TitleManager : MonoBehaviour
 
             // The main scene loads only after the player presses the popup button; _isTransision
             // stays true until then.
-            endingPopup.Init(999,
+            endingPopup.Init(EndingDataManager.PROLOUGE_ID,
                 () =>
                 {
                     TransitionScene(SCENENAME_MAIN);

@@ -293,7 +293,7 @@ namespace BrimeLin
 
                 // Two BGM channels, so the old track can fade out on one while the new one fades
                 // in on the other.
-                for (int i = 0; i < 2; ++i)
+                for (int i = 0; i < SoundDefine.CHANNEL_NUM_BGM; ++i)
                 {
                     var channel = new AudioChannel(i + 1, gameObject.AddComponent<AudioSource>());
                     _bgmChannelList.Add(channel);
@@ -306,7 +306,7 @@ namespace BrimeLin
 
                 // Eight sound effect channels; the ninth effect at the same time is dropped with a
                 // warning.
-                for (int i = 0; i < 8; ++i)
+                for (int i = 0; i < SoundDefine.CHANNEL_NUM_SE; ++i)
                 {
                     var channel = new AudioChannel(i + 1, gameObject.AddComponent<AudioSource>());
                     _seChannelList.Add(channel);
@@ -317,7 +317,7 @@ namespace BrimeLin
             {
                 _voiceChannelList = new List<AudioChannel>();
 
-                for (int i = 0; i < 2; ++i)
+                for (int i = 0; i < SoundDefine.CHANNEL_NUM_VOICE; ++i)
                 {
                     var channel = new AudioChannel(i + 1, gameObject.AddComponent<AudioSource>());
                     _voiceChannelList.Add(channel);
@@ -344,7 +344,7 @@ namespace BrimeLin
             {
                 // Eases toward the target with a smooth time of 0.5 seconds, using the channel's
                 // own Velocity.
-                channel.Volume = Mathf.SmoothDamp(channel.Volume, channel.ToVolume, ref channel.Velocity, 0.5f);
+                channel.Volume = Mathf.SmoothDamp(channel.Volume, channel.ToVolume, ref channel.Velocity, SoundDefine.BGM_FADE_SMOOTHTIME);
                 if (channel.IsFinishFade)
                 {
                     channel.Volume = channel.ToVolume;
@@ -429,7 +429,7 @@ namespace BrimeLin
                         _currentBgmChannel = useChannel;
                         // Plays with a 2 second delay, so the old track fades out before the new
                         // one fades in from silence.
-                        _currentBgmChannel.Play(bgm, clip, loop, _volumeMaster * _volumeBGM, 2.0f);
+                        _currentBgmChannel.Play(bgm, clip, loop, _volumeMaster * _volumeBGM, SoundDefine.BGM_FADE_DURATION);
                         _currentBgmChannel.SetFade(0.0f, _volumeMaster * _volumeBGM, false);
                         break;
                     }
