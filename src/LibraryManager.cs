@@ -55,7 +55,7 @@ public class LibraryManager : MonoBehaviour
 
         // Number of pages, rounded up. For example, 25 endings with 10 slots gives 3 pages, the
         // last one partly filled.
-        _maxPage = Mathf.CeilToInt((float)EndingDataManager.mEndingDataTable.Count / (float)_items.Count);
+        _maxPage = Mathf.CeilToInt((float)EndingDataManager.mEndingDataTable.Count / _items.Count);
 
         if(_isAllOpen == false)
         {
